@@ -122,7 +122,7 @@ namespace Draverix.Web.Tests
 
 			HttpResponseMessage response = await site.Client.GetAsync(WebUtility.HtmlDecode(src.Groups[1].Value));
 			Assert.Equal("image/png", response.Content.Headers.ContentType.MediaType);
-			Assert.Equal(File.ReadAllBytes(Path.Combine(site.Root, "002_templates/src/sample/dot.png")), await response.Content.ReadAsByteArrayAsync());
+			Assert.Equal(File.ReadAllBytes(Path.Combine(site.Root, "src/sample/dot.png")), await response.Content.ReadAsByteArrayAsync());
 		}
 	}
 }
