@@ -8,18 +8,18 @@ namespace Draverix.Web
 {
 	public class TemplateManagerSectionHandler : IConfigurationSectionHandler
 	{
-		private const string TEMAPLTES_NODENAME = "templates";
-		private const string TEMAPLTE_DEFAULTTEMPLATE_ATTRIBUTE = "defaultTemplate";
-		private const string TEMAPLTE_DEFAULTTHEME_ATTRIBUTE = "defaultTheme";
-		private const string TEMAPLTE_ENABLETHEME_ATTRIBUTE = "enableTheming";
+		private const string TEMPLATES_NODENAME = "templates";
+		private const string TEMPLATE_DEFAULTTEMPLATE_ATTRIBUTE = "defaultTemplate";
+		private const string TEMPLATE_DEFAULTTHEME_ATTRIBUTE = "defaultTheme";
+		private const string TEMPLATE_ENABLETHEME_ATTRIBUTE = "enableTheming";
 
-		private const string TEMAPLTE_NODENAME = "add";
-		private const string TEMAPLTE_NODENAME_KEY_ATTRIBUTE ="key";
-		private const string TEMAPLTE_NODENAME_VALUE_ATTRIBUTE ="value";
+		private const string TEMPLATE_NODENAME = "add";
+		private const string TEMPLATE_NODENAME_KEY_ATTRIBUTE ="key";
+		private const string TEMPLATE_NODENAME_VALUE_ATTRIBUTE ="value";
 
-		private const string TEMAPLTE_LOCALIZATION_NODENAME = "localization";
-		private const string TEMAPLTE_LOCALIZATION_ENABLED_ATTRIBUTE	 = "enabled";
-		private const string TEMAPLTE_RESOURCESNAME_ATTRIBUTE	 = "resourceName";
+		private const string TEMPLATE_LOCALIZATION_NODENAME = "localization";
+		private const string TEMPLATE_LOCALIZATION_ENABLED_ATTRIBUTE	 = "enabled";
+		private const string TEMPLATE_RESOURCESNAME_ATTRIBUTE	 = "resourceName";
 
 		private const string TEMPLATE_AUTOPOS = "autoPosition";
 
@@ -45,17 +45,17 @@ namespace Draverix.Web
 				XmlNode customConf = section.Clone();
 				section = null;
 
-				XmlAttribute defaultTemplateName = customConf.Attributes[TEMAPLTE_DEFAULTTEMPLATE_ATTRIBUTE];
+				XmlAttribute defaultTemplateName = customConf.Attributes[TEMPLATE_DEFAULTTEMPLATE_ATTRIBUTE];
 
 				if(defaultTemplateName!=null && defaultTemplateName.Value!=string.Empty)
 					oSettings.DefaultTemplateName = defaultTemplateName.Value;
 
-				XmlAttribute themeName = customConf.Attributes[TEMAPLTE_DEFAULTTHEME_ATTRIBUTE];
+				XmlAttribute themeName = customConf.Attributes[TEMPLATE_DEFAULTTHEME_ATTRIBUTE];
 
 				if(themeName!=null && themeName.Value!=string.Empty)
 					oSettings.Theme = themeName.Value;
 
-				XmlAttribute enableTheming = customConf.Attributes[TEMAPLTE_ENABLETHEME_ATTRIBUTE];
+				XmlAttribute enableTheming = customConf.Attributes[TEMPLATE_ENABLETHEME_ATTRIBUTE];
 
 				if(enableTheming!=null && enableTheming.Value!=string.Empty)
 				{
@@ -75,7 +75,7 @@ namespace Draverix.Web
 				}
 
 				//get the list of templates from the config file
-				XmlNode templateTemplates = customConf.SelectSingleNode(TEMAPLTES_NODENAME);
+				XmlNode templateTemplates = customConf.SelectSingleNode(TEMPLATES_NODENAME);
 
 				if (templateTemplates == null || ! templateTemplates.HasChildNodes)
 					throw new ConfigurationException("Can't find the element templates");
@@ -85,16 +85,16 @@ namespace Draverix.Web
 					string strKey = null;
 					string strValue = null;
 
-					if (oNode.Name == TEMAPLTE_NODENAME)
+					if (oNode.Name == TEMPLATE_NODENAME)
 					{
 						XmlAttributeCollection attributes = oNode.Attributes;
 
-						XmlNode oAttribute = attributes.RemoveNamedItem(TEMAPLTE_NODENAME_KEY_ATTRIBUTE);
+						XmlNode oAttribute = attributes.RemoveNamedItem(TEMPLATE_NODENAME_KEY_ATTRIBUTE);
 
 						if (oAttribute != null)
 							strKey = oAttribute.Value;
 
-						oAttribute = attributes.RemoveNamedItem(TEMAPLTE_NODENAME_VALUE_ATTRIBUTE);
+						oAttribute = attributes.RemoveNamedItem(TEMPLATE_NODENAME_VALUE_ATTRIBUTE);
 
 						if (oAttribute != null)
 							strValue = oAttribute.Value;
@@ -112,10 +112,10 @@ namespace Draverix.Web
 				}
 
 
-				XmlNode localization = customConf.SelectSingleNode(TEMAPLTE_LOCALIZATION_NODENAME);
+				XmlNode localization = customConf.SelectSingleNode(TEMPLATE_LOCALIZATION_NODENAME);
 				if(localization!=null)
 				{
-					XmlAttribute locEnabled = localization.Attributes[TEMAPLTE_LOCALIZATION_ENABLED_ATTRIBUTE];
+					XmlAttribute locEnabled = localization.Attributes[TEMPLATE_LOCALIZATION_ENABLED_ATTRIBUTE];
 
 					if(locEnabled!=null 
 						&& locEnabled.Value != string.Empty 
@@ -124,7 +124,7 @@ namespace Draverix.Web
 						oSettings.LocalizationEnabled = true;
 					}
 
-					XmlAttribute resName = localization.Attributes[TEMAPLTE_RESOURCESNAME_ATTRIBUTE];
+					XmlAttribute resName = localization.Attributes[TEMPLATE_RESOURCESNAME_ATTRIBUTE];
 
 					if(resName!=null && resName.Value != string.Empty)
 					{
