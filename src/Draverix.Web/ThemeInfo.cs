@@ -4,8 +4,8 @@ namespace Draverix.Web
 {
 	internal class ThemeInfo
 	{
-		private Hashtable themSkinControls = new Hashtable();
-		private Hashtable thmeDefaultControls = new Hashtable();
+		private Hashtable themeSkinControls = new Hashtable();
+		private Hashtable themeDefaultControls = new Hashtable();
 		private long lastWrite = 0;
 
 		public  ThemeInfo()
@@ -16,7 +16,7 @@ namespace Draverix.Web
 		{
 			get
 			{
-				return themSkinControls;
+				return themeSkinControls;
 			}
 		}
 
@@ -24,7 +24,7 @@ namespace Draverix.Web
 		{
 			get
 			{
-				return thmeDefaultControls;
+				return themeDefaultControls;
 			}
 		}
 
