@@ -109,11 +109,8 @@ namespace Draverix.Web.Handlers
 								// set the content type
 								context.Response.ContentType = attrib.ContentType;
 
-								// this is what the requested resource is called.
-								string requestedResourceName = resourceName;
-			
 								// obtain the requested resource.
-								stream = assembly.GetManifestResourceStream(requestedResourceName);
+								stream = assembly.GetManifestResourceStream(resourceName);
 
 								if ( stream != null )
 								{
@@ -164,7 +161,7 @@ namespace Draverix.Web.Handlers
 										int size = 1;
 										while ( size > 0 )
 										{
-											size = stream.Read(data, 0, 1024);
+											size = stream.Read(data, 0, data.Length);
 											context.Response.OutputStream.Write(data, 0, size);
 										}
 									}
